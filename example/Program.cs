@@ -22,7 +22,7 @@ public static class Program
 		Engine.Frame();
 		System.Console.WriteLine(Report());
 		string line;
-		while (!Engine.quit && (line = System.Console.ReadLine()) != null)
+		while (!Engine.quit && Engine.sceneRequested == null && (line = System.Console.ReadLine()) != null)
 			System.Console.WriteLine(Act(line));
 	}
 
@@ -108,8 +108,8 @@ public static class Program
 		}
 		else if (word[0] == "press" && System.Array.IndexOf(buttons, word[1]) >= 0)
 		{
+			// A tap is taken within a frame, and a scene load it asks for follows at that frame's end.
 			typeof(gameplan).GetMethod(word[1]).Invoke(plan, null);
-			Engine.Frame();
 		}
 		else
 			return "unknown action: " + line;
@@ -122,10 +122,7 @@ public static class Program
 			load = " | scene loaded again";
 		}
 		else if (Engine.sceneRequested != null)
-		{
-			load = " | scene " + Engine.sceneRequested + " asked for (no part of this code)";
-			Engine.sceneRequested = null;
-		}
+			load = " | scene " + Engine.sceneRequested + " asked for (no part of this code; the run ends)";
 		return Report() + load + (Engine.quit ? " | app quits" : "");
 	}
 
@@ -151,10 +148,10 @@ public static class Program
 			if (PlayerPrefs.GetInt("Level" + n) == 1)
 				unlocked += " Level" + n;
 		return string.Format("timer {0} {1} | on:{2} | arrows {3} | timeScale {4} | camera on {5} at {6} {7}, wheel {8}"
-			+ " | targets{9} | brakezone {10} | selectionopen {11} | unlocked{12} | interstitials {13}, back-key ads {14}",
+			+ " | targets{9} | brakezone {10} | selectionopen {11} | unlocked{12} | interstitials {13}, back-key ads {14} | wheel1 {15}",
 			timer.text, colour, panels, arrows ? "shown" : "hidden", Time.timeScale, car.gameObject.name, car.position,
 			car.rotation, car.gameObject.GetComponent<RCCCarControllerV2>().steeringWheelControl ? "on" : "off",
 			targets, gameplan.brakezone, PlayerPrefs.GetInt("selectionopen"), unlocked,
-			AdsManager.Instance.shown, StartApp.StartAppWrapper.shown);
+			AdsManager.Instance.shown, StartApp.StartAppWrapper.shown, GameObject.Find("wheel1").transform.rotation);
 	}
 }

@@ -167,9 +167,9 @@ public class LevelTests
 	public void EndPanelButtonsLoadTheirScenes()
 	{
 		gameplan plan = Start(1, 0, 1);
-		Assert.EndsWith("scene MainMenu asked for (no part of this code)", Program.Act("press next"));
+		Assert.EndsWith("scene MainMenu asked for (no part of this code; the run ends)", Program.Act("press next"));
 		Assert.Equal(1, PlayerPrefs.GetInt("selectionopen"));
-		Assert.EndsWith("scene MainMenu asked for (no part of this code)", Program.Act("press mainmenu"));
+		Assert.EndsWith("scene MainMenu asked for (no part of this code; the run ends)", Program.Act("press mainmenu"));
 		Program.Act("press Pause");
 		Assert.EndsWith("scene loaded again", Program.Act("press restart"));
 		Assert.NotSame(plan, Program.plan);
