@@ -400,7 +400,8 @@ public class gameplan : MonoBehaviour
         {
             timertext.color = Color.blue;
         }
-        if (starttime <= 0)
+        // The fail panel opens once; Update keeps running behind it while timeScale is 0.
+        if (starttime <= 0 && !lvlfail.activeSelf)
         {
             levelfail();
         }

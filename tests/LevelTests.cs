@@ -87,6 +87,8 @@ public class LevelTests
 		gameplan plan = Start(1, 0, 21);
 		Program.Act("wait 69.9");
 		Assert.False(plan.lvlfail.activeSelf);
+		Engine.random = new Draw(2);
+		int before = AdsManager.Instance.shown;
 		Program.Act("wait 0.2");
 		Assert.True(plan.lvlfail.activeSelf);
 		Assert.False(plan.controls.activeSelf);
@@ -94,6 +96,7 @@ public class LevelTests
 		Program.Act("wait 5");
 		Assert.Equal(0, plan.starttime);
 		Assert.Equal("0:00", plan.timertext.text);
+		Assert.Equal(1, AdsManager.Instance.shown - before);
 	}
 
 	[Fact]
