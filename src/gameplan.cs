@@ -410,14 +410,14 @@ public class gameplan : MonoBehaviour
     /// Every physics step spent inside a "comp" trigger queues another levelcomp call 3 seconds
     /// ahead. Completion therefore fires 3 seconds after the first of those steps.
     /// </summary>
-    void OnTriggerStay(Collider Army)
+    void OnTriggerStay(Collider other)
     {
-        if (Army.gameObject.tag == "comp")
+        if (other.gameObject.tag == "comp")
         {
             Invoke("levelcomp", 3);
             compBox = true;
         }
-        if (Army.gameObject.tag == "BrakeZone")
+        if (other.gameObject.tag == "BrakeZone")
         {
             brakezone = true;
         }
@@ -429,37 +429,37 @@ public class gameplan : MonoBehaviour
     /// therefore clears any levelcomp calls still pending from an earlier stay, and brakezone reads
     /// true only once a stay step has run.
     /// </summary>
-    void OnTriggerEnter(Collider Army)
+    void OnTriggerEnter(Collider other)
     {
-        if (Army.gameObject.tag == "comp")
+        if (other.gameObject.tag == "comp")
         {
             CancelInvoke("levelcomp");
             compBox = false;
         }
-        if (Army.gameObject.tag == "BrakeZone")
+        if (other.gameObject.tag == "BrakeZone")
         {
             brakezone = false;
         }
 
         // The match is on the touched object's name, but what gets destroyed is the object stored
         // by delay() under that field.
-        if (Army.gameObject.name == "Target1")
+        if (other.gameObject.name == "Target1")
         {
             Destroy(Target1);
         }
-        if (Army.gameObject.name == "Target2")
+        if (other.gameObject.name == "Target2")
         {
             Destroy(Target2);
         }
-        if (Army.gameObject.name == "Target3")
+        if (other.gameObject.name == "Target3")
         {
             Destroy(Target3);
         }
-        if (Army.gameObject.name == "Target4")
+        if (other.gameObject.name == "Target4")
         {
             Destroy(Target4);
         }
-        if (Army.gameObject.name == "Target5")
+        if (other.gameObject.name == "Target5")
         {
             Destroy(Target5);
         }
