@@ -377,12 +377,11 @@ public class gameplan : MonoBehaviour
     void Update()
     {
         print(PlayerPrefs.GetInt("level"));
-        float time = starttime;
         // The whole seconds are shown as m:ss. For example 75 gives "1:15" and 65 gives "1:05",
         // with the zero added when the seconds are below 10.
-        string minutes = ((int)time / 60).ToString();
-        string seconds = (time % 60).ToString("0");
-        if (time % 60 < 10)
+        string minutes = (starttime / 60).ToString();
+        string seconds = (starttime % 60).ToString("0");
+        if (starttime % 60 < 10)
         {
             timertext.text = minutes + ":0" + seconds;
         }
